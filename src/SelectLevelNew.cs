@@ -86,7 +86,7 @@ public class SelectLevelNew : MonoBehaviour {
 			onpress = false;
 			MovementControl(Input.mousePosition);
 		}
-		if(xdiff<-0.5f && xdiff>0.5f)
+		if(xdiff<-0.5f || xdiff>0.5f)
 			isMoving = true;
 		else
 			isMoving = false;
