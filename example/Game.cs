@@ -129,7 +129,6 @@ public static class Game
 	{
 		var gui = Obj(name, x, y, parent).AddComponent<GUITexture>();
 		gui.pixelInset = new Rect(-40, -20, 80, 40);
-		gui.color = Color.white;
 		return gui;
 	}
 

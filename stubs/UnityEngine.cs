@@ -75,7 +75,6 @@ namespace UnityEngine
 		}
 		public static GameObject Find(string name) => Loop.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 		public void SetActive(bool value) => active = value;
-		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public GUITexture guiTexture => GetComponent<GUITexture>();
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
