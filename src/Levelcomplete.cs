@@ -142,18 +142,18 @@ float buildTexPageWidth  = 1280.0F;
 	void stareff1()
 	{
 		GameObject effectRef = (GameObject) Instantiate(effstar1, Effectstar1.transform.position, Effectstar1.transform.rotation);
-		Destroy(effectRef,0f);
+		Destroy(effectRef,1f);
 	}
 	
 	void stareff2()
 	{
 		GameObject effectRef = (GameObject) Instantiate(effstar1, Effectstar2.transform.position, Effectstar2.transform.rotation);
-		Destroy(effectRef,0f);
+		Destroy(effectRef,1f);
 	}
 	void stareff3()
 	{
 		GameObject effectRef = (GameObject) Instantiate(effstar1, Effectstar3.transform.position, Effectstar3.transform.rotation);
-		Destroy(effectRef,0f);
+		Destroy(effectRef,1f);
 	}
 	
 	/// <summary>

@@ -27,6 +27,8 @@ public class StartGame : MonoBehaviour {
 	int displaySeconds;
 	int displayMinutes;
 	int countDownSeconds;
+	// The second that the checks in OnGUI last saw, so each acts once, not on every call.
+	int shownTime;
 	// Declare Display Variables
 	public static  GameObject SoundManger;
 	GameObject TimeAnim;
@@ -196,8 +198,10 @@ public class StartGame : MonoBehaviour {
 			GUI.Label(new Rect( Screen.width/2.02f,Screen.height/64f, Screen.width/3, Screen.height/3),
 					// Output
 			          timstring, myStyle);
+			bool newSecond = totalTime != shownTime;
+			shownTime = totalTime;
 			// This starts the 3-2-1 digit chain on the "three" digit.
-			if(totalTime==3 && AddForce.TrainStart==false)
+			if(totalTime==3 && AddForce.TrainStart==false && newSecond)
 			{
 				iTween.MoveTo (three.gameObject, iTween.Hash (
 					               "x", goposi.x,
@@ -209,25 +213,25 @@ public class StartGame : MonoBehaviour {
 									"onComplete","twos","onCompleteTarget",gameObject));
 			}
 			
-			if(totalTime==25 && AddForce.TrainStart == false){
+			if(totalTime==25 && AddForce.TrainStart == false && newSecond){
 				SoundManger.GetComponent<sounds>().HornSound();
 			}
-			if(totalTime==20 && AddForce.TrainStart == false){
+			if(totalTime==20 && AddForce.TrainStart == false && newSecond){
 				SoundManger.GetComponent<sounds>().HornSound();
 			}
-			if(totalTime==15 && AddForce.TrainStart == false){
+			if(totalTime==15 && AddForce.TrainStart == false && newSecond){
 				SoundManger.GetComponent<sounds>().HornSound();
 			}
-			if(totalTime==10 && AddForce.TrainStart == false){
+			if(totalTime==10 && AddForce.TrainStart == false && newSecond){
 				SoundManger.GetComponent<sounds>().HornSound();
 			}
-			if(totalTime==5 && AddForce.TrainStart == false){
+			if(totalTime==5 && AddForce.TrainStart == false && newSecond){
 				SoundManger.GetComponent<sounds>().HornSound();
 			}
 			
 			// Reaching zero starts the train and the engine sound, and the stop sound plays 2 s
 			// later.
-			if(timstring == "00:00")
+			if(timstring == "00:00" && AddForce.TrainStart==false)
 			{
 				AddForce.TrainStart=true;
 				Invoke("StopTrain",2);

@@ -126,13 +126,19 @@ public class JobTests
 		StartGame.initTime = 6;
 		Run("Level5");
 		Assert.Contains("00:06", Lines);
-		Game.Steps("wait:6");
+		Game.Steps("wait:2");
+		Assert.Equal("00:03", Lines.Last(line => line.StartsWith("00:")));
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<iTween>(), tween => tween.name == "three");
+		Game.Steps("wait:5");
 		Assert.True(AddForce.TrainStart);
 		Assert.True(camMove.me.isstart);
 		var shown = Lines.ToList();
 		Assert.True(shown.IndexOf("play hornClip") > shown.IndexOf("00:05"));
 		Assert.True(shown.IndexOf("play engineClip") > shown.IndexOf("00:00"));
 		Assert.Contains("play timerClip", shown);
+		Assert.Equal(1, shown.Count(line => line == "play hornClip"));
+		Assert.Equal(1, shown.Count(line => line == "play engineClip"));
+		Assert.Equal(1, shown.Count(line => line == "play stopClip"));
 	}
 
 	[Fact]
