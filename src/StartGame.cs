@@ -82,12 +82,11 @@ public class StartGame : MonoBehaviour {
    string timeconverting(int tottim)
     {
 			// Abs drops the sign, so -5 shows as "00:05", and 75 shows as "01:15".
-			int tempsec = (int)Mathf.Abs(tottim % 60);
+			int tempsec = Mathf.Abs(tottim % 60);
 			
-			int tempmin=(int)Mathf.Abs(tottim / 60);
+			int tempmin=Mathf.Abs(tottim / 60);
 			
-			string abosulte = string.Format("{0:00}:{1:00}", tempmin,tempsec);
-			return abosulte;
+			return string.Format("{0:00}:{1:00}", tempmin,tempsec);
     }
 	public static void ResetTimer(){
 		startTime = Time.time;

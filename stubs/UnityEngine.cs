@@ -156,7 +156,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Abs(float f) => Math.Abs(f);
+		public static int Abs(int value) => Math.Abs(value);
 		public static float Round(float f) => MathF.Round(f);
 		public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
 	}
