@@ -164,7 +164,7 @@ public class SelectLevel : MonoBehaviour {
 		}
 		
 		// Only active buttons respond, so a tap during a map slide hits nothing.
-		for(int i=1;i<=30;i++)
+		for(int i=1;i<=Levels.Length;i++)
 		{
 			    if (Levels[i-1].guiTexture.GetScreenRect().Contains(pos) && Levels[i-1].gameObject.activeInHierarchy)
 			    {
