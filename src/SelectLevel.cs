@@ -26,9 +26,9 @@ public class SelectLevel : MonoBehaviour {
 	GUITexture[] Levels=new GUITexture[30];
 	Vector3[] LvlPosi=new Vector3[30];
 	int lvn;
-	Vector3 mapposi1=new Vector3(0,-0.02f,1);
-	Vector3 mapposi2=new Vector3(-2,-0.02f,1);
-	Vector3 mapposi3=new Vector3(1,-0.02f,1);
+	Vector3 mapposiShown=new Vector3(0,-0.02f,1);
+	Vector3 mapposiLeft=new Vector3(-2,-0.02f,1);
+	Vector3 mapposiRight=new Vector3(1,-0.02f,1);
 	
 	/// <summary>
 	/// Page state: 1 shows levels 1-10, 2 and 4 show 11-20, 3 shows 21-30. The value 4 means page
@@ -62,7 +62,7 @@ public class SelectLevel : MonoBehaviour {
 		// them.
 		LockAnim();
 		iTween.MoveTo (Levelselect.gameObject, iTween.Hash ("x",0.3f,"y",0.88f,"z",3,"time",0.5f,"delay",0.2f,"easetype","easeOutBack"));
-		iTween.MoveTo (map1.gameObject, iTween.Hash ("x",mapposi1.x,"y",mapposi1.y,"z",mapposi1.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks","onCompleteTarget",gameObject));
+		iTween.MoveTo (map1.gameObject, iTween.Hash ("x",mapposiShown.x,"y",mapposiShown.y,"z",mapposiShown.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks","onCompleteTarget",gameObject));
 		Invoke("LevelComAd",0.45f);
 		
 	}
@@ -129,16 +129,16 @@ public class SelectLevel : MonoBehaviour {
 				count=2;
 				lvn=10;
 				LockAnim();
-				iTween.MoveTo (map1.gameObject, iTween.Hash ("x",mapposi2.x,"y",mapposi2.y,"z",mapposi2.z,"time",1.0f,"delay",0.2f));
-				iTween.MoveTo (map2.gameObject, iTween.Hash ("x",mapposi1.x,"y",mapposi1.y,"z",mapposi1.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks2","onCompleteTarget",gameObject));
+				iTween.MoveTo (map1.gameObject, iTween.Hash ("x",mapposiLeft.x,"y",mapposiLeft.y,"z",mapposiLeft.z,"time",1.0f,"delay",0.2f));
+				iTween.MoveTo (map2.gameObject, iTween.Hash ("x",mapposiShown.x,"y",mapposiShown.y,"z",mapposiShown.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks2","onCompleteTarget",gameObject));
 				BackBt.gameObject.SetActive(true);
 			}
 			else if(count==2 || count==4){
 				count=3;
 				lvn=30;
 				LockAnim();
-				iTween.MoveTo (map2.gameObject, iTween.Hash ("x",mapposi2.x,"y",mapposi2.y,"z",mapposi2.z,"time",1.0f,"delay",0.2f));
-				iTween.MoveTo (map3.gameObject, iTween.Hash ("x",mapposi1.x,"y",mapposi1.y,"z",mapposi1.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks3","onCompleteTarget",gameObject));
+				iTween.MoveTo (map2.gameObject, iTween.Hash ("x",mapposiLeft.x,"y",mapposiLeft.y,"z",mapposiLeft.z,"time",1.0f,"delay",0.2f));
+				iTween.MoveTo (map3.gameObject, iTween.Hash ("x",mapposiShown.x,"y",mapposiShown.y,"z",mapposiShown.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks3","onCompleteTarget",gameObject));
 				NextBt.gameObject.SetActive(false);
 			}
 		}
@@ -148,8 +148,8 @@ public class SelectLevel : MonoBehaviour {
 				count=4;
 				lvn=10;
 				LockAnim();
-				iTween.MoveTo (map3.gameObject, iTween.Hash ("x",mapposi3.x,"y",mapposi2.y,"z",mapposi2.z,"time",1.0f,"delay",0.2f));
-				iTween.MoveTo (map2.gameObject, iTween.Hash ("x",mapposi1.x,"y",mapposi1.y,"z",mapposi1.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks2","onCompleteTarget",gameObject));
+				iTween.MoveTo (map3.gameObject, iTween.Hash ("x",mapposiRight.x,"y",mapposiLeft.y,"z",mapposiLeft.z,"time",1.0f,"delay",0.2f));
+				iTween.MoveTo (map2.gameObject, iTween.Hash ("x",mapposiShown.x,"y",mapposiShown.y,"z",mapposiShown.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks2","onCompleteTarget",gameObject));
 				NextBt.gameObject.SetActive(true);
 			}
 			else if(count==4 || count==2)
@@ -157,8 +157,8 @@ public class SelectLevel : MonoBehaviour {
 				count=1;
 				lvn=0;
 				LockAnim();
-				iTween.MoveTo (map2.gameObject, iTween.Hash ("x",mapposi3.x,"y",mapposi2.y,"z",mapposi2.z,"time",1.0f,"delay",0.2f));
-				iTween.MoveTo (map1.gameObject, iTween.Hash ("x",mapposi1.x,"y",mapposi1.y,"z",mapposi1.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks","onCompleteTarget",gameObject));
+				iTween.MoveTo (map2.gameObject, iTween.Hash ("x",mapposiRight.x,"y",mapposiLeft.y,"z",mapposiLeft.z,"time",1.0f,"delay",0.2f));
+				iTween.MoveTo (map1.gameObject, iTween.Hash ("x",mapposiShown.x,"y",mapposiShown.y,"z",mapposiShown.z,"time",1.0f,"delay",0.4f,"onComplete","CheckLevelLocks","onCompleteTarget",gameObject));
 				BackBt.gameObject.SetActive(false);
 			}
 		}
