@@ -30,7 +30,7 @@ public class Levelcomplete : MonoBehaviour
 	GameObject Effectstar2;
 	GameObject Effectstar3;
 	public static Levelcomplete mee;
-	Color cc;
+	Color cupColor;
 	public GameObject StorePage;
 	public  GUITexture fbGui;
 /// <summary>
@@ -55,7 +55,7 @@ float buildTexPageWidth  = 1280.0F;
 		LevelComp=GameObject.Find("LevelComplete");
 		raysbig=GameObject.Find("raysbig");
 		cup1 = GUIUtils.FindAndFit("cup1");
-		cc.a=0;
+		cupColor.a=0;
 		HomeBTN = GUIUtils.FindAndFit("HomeBTN");
 		MoreGamesBTN = GUIUtils.FindAndFit("MoreGamesBTN");
 		PlayBTN = GUIUtils.FindAndFit("PlayBTN");
@@ -162,11 +162,11 @@ float buildTexPageWidth  = 1280.0F;
 	void effects()
 	{
 		GameObject effectRef = (GameObject) Instantiate(Effect, Effectposi.transform.position, Effectposi.transform.rotation);
-		cc.r=0.6f;
-		cc.g=0.6f;
-		cc.b=0.6f;
-		cc.a=0.6f;
-		cup1.guiTexture.color=cc;
+		cupColor.r=0.6f;
+		cupColor.g=0.6f;
+		cupColor.b=0.6f;
+		cupColor.a=0.6f;
+		cup1.guiTexture.color=cupColor;
 		Destroy(effectRef,1f);
 	}
 	void Staranim2()
